@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Moves this object toward gopos in steps; Update applies the last computed position each frame.
+/// </summary>
+public class Piege : MonoBehaviour {
+
+	public Vector3 pos ;
+	public Vector3 startpos ;
+	public Vector3 gopos ;
+	public float speed ;
+	public float speedup ;
+
+	void Start () {
+		startpos = transform.position;
+		StartCoroutine(action());
+	}
+	IEnumerator action()
+	{
+		while(true)
+		{
+			// Recomputed once a second from the same start, so the step depends on the frame time
+			// of that moment.
+			pos = Vector3.Lerp(startpos,gopos, Time.deltaTime*60);
+			yield return new WaitForSeconds( 1);
+		}
+	}
+	void Update () {
+		transform.position = pos;
+	}
+
+}
