@@ -9,8 +9,7 @@ public class GameManagerTests
 	static void Start()
 	{
 		Engine.Reset();
-		Engine.Scenes["Menu"] = () => new GameObject("GameManager").AddComponent<GameManager>();
-		Engine.Scenes["Football"] = () => new GameObject("level");
+		Scenes.Register();
 		Application.LoadLevel("Menu");
 		Engine.Run(Engine.Step);
 	}
@@ -31,7 +30,7 @@ public class GameManagerTests
 		Assert.Same(kept, GameObject.Find("GameManager").GetComponent<GameManager>());
 		Application.LoadLevel("Menu");
 		Engine.Run(Engine.Step);
-		Assert.Null(GameObject.Find("level"));
+		Assert.Null(GameObject.Find("time"));
 		Assert.Same(kept, GameManager.me);
 		Assert.Equal(7, GameManager.me.teamA);
 
