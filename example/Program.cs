@@ -78,6 +78,8 @@ static class Program
 		back.Release();
 		Engine.Run(1.1f);
 		ShowGroup();
+		// A script that threw on the way fails the start.
+		Environment.ExitCode = Engine.Errors.Count == 0 ? 0 : 1;
 	}
 
 	static void Say(string line) { Console.WriteLine("[" + Application.loadedLevelName + "] " + line); }
@@ -85,7 +87,7 @@ static class Program
 	static string Text(string name)
 	{
 		GameObject label = GameObject.Find(name);
-		return label == null ? "" : label.GetComponent<EasyFontTextMesh>().Text;
+		return label == null ? "" : "" + label.GetComponent<EasyFontTextMesh>().Text;
 	}
 
 	static void Tap(string name)

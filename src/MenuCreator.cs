@@ -29,6 +29,7 @@ public class MenuCreator : MonoBehaviour {
 	public int i3 = 0;
 	public int i4 = 0;
 	void Start () {
+		GameManager = GameManager.me;
 		// One page per team, so the last valid page is the team count minus one.
 		pagecount = GameManager.me.car.Count - 1;
 		bt_start = GameObject.Find("Start");

@@ -27,6 +27,7 @@ public class MenuCreatorCar : MonoBehaviour
 	void Start ()
 	{
 		
+		GameManager = global::GameManager.me;
 		pagecount = global::GameManager.me.car.Count - 1; 
 		bt_start = GameObject.Find("Start");
 		BuyAll = GameObject.Find("BuyAll");

@@ -20,6 +20,7 @@ public class MenuLevel : MonoBehaviour {
 	
 	public int group=0;
 	void Start () {
+		GameManager = GameManager.me;
 		StartCoroutine(wait());
 		StartCoroutine(wait2());
 	}

@@ -27,6 +27,7 @@ public class groupselect : MonoBehaviour
 	void Start ()
 	{
 		
+		GameManager = global::GameManager.me;
 		// Last valid page index, so a list of 5 cars gives pagecount 4; an empty list gives -1.
 		pagecount = global::GameManager.me.car.Count - 1; 
 		bt_start = GameObject.Find("Start");
@@ -36,6 +37,9 @@ public class groupselect : MonoBehaviour
 		name = GameObject.Find("name").GetComponent<EasyFontTextMesh>();
 		speed = GameObject.Find("speed").GetComponent<EasyFontTextMesh>();
 		
+		buy = GameObject.Find("buy").GetComponent<EasyFontTextMesh>();
+		bt_gauche = GameObject.Find(gameObject.name +"/gauche");
+		bt_droite = GameObject.Find(gameObject.name +"/droite");
 		// Every car of the chosen group is written to each of image0..image3 in turn, so each slot
 		// ends up with the last matching car's texture.
 		for (int x = 0; x < 4; x++)
