@@ -10,7 +10,8 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float Step = 0.02f;
+		const int FramesPerSecond = 50;
+		public const float Step = 1f / FramesPerSecond;
 		internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		const double Early = 1e-6;
 
@@ -42,7 +43,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		static long frame;
 
-		internal static double Now { get { return frame * (double)Step; } }
+		internal static double Now { get { return frame / (double)FramesPerSecond; } }
 
 		/// <summary>
 		/// Keeps the object out of the scene, as a prefab or asset: Find does not see it and it gets no

@@ -96,7 +96,7 @@ namespace Holoville.HOTween
 				float t = Math.Min(1f, tween.elapsed / tween.duration);
 				float step = tween.period > 0f
 					? tween.amplitude * (float)Math.Sin(2 * Math.PI * tween.elapsed / tween.period) * (1f - t)
-					: Eased(tween.parms.ease, t);
+					: t < 1f ? Eased(tween.parms.ease, t) : 1f;
 				for (int i = 0; i < tween.fields.Length; i++)
 				{
 					Set(tween.target, tween.fields[i], tween.from[i] + (tween.to[i] - tween.from[i]) * step);
