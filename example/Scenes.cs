@@ -28,7 +28,7 @@ public static class Scenes
 			Engine.Scenes["Level" + i] = Level;
 		}
 		Engine.Scenes["level"] = GroupSelect;
-		Engine.Scenes["LevelSelect"] = () => Screen().AddComponent<MenuLevel>();
+		Engine.Scenes["LevelSelect"] = () => Screen().AddComponent<MenuLevel>().pagecount = 19;
 		Engine.Scenes["parking2"] = () => { };
 
 		GameObject container = Engine.Asset(new GameObject("BtContainer"), "BtContainer");
@@ -190,6 +190,5 @@ public static class Scenes
 		map.bt_droite = Make("droite");
 		map.bt_gauche = Make("gauche");
 		map.pagecount = 2;
-		Make("select_menu");
 	}
 }

@@ -191,7 +191,7 @@ public class LevelManager : MonoBehaviour
 	public void showResults()
 	{
 		CancelInvoke("Clock");
-		StartCoroutine("DelayedScoreShow", (double)1);
+		StartCoroutine("DelayedScoreShow");
 		
 		if (Application.platform == RuntimePlatform.Android)
 		{

@@ -197,13 +197,12 @@ public class MenuCreator : MonoBehaviour {
 		if(gesture.pickObject != null && ready)
 		{
 			Debug.Log("Gesture"+gesture.pickObject);
-			// Arrow buttons, unlike swipes, do not check the page bounds.
-			if (gesture.pickObject.name == "droite")
+			if (gesture.pickObject.name == "droite" && page != pagecount)
 			{
 				page++;
 				ready = false;
 				hot();
-			} else if  (gesture.pickObject.name == "gauche"){
+			} else if  (gesture.pickObject.name == "gauche" && page != 0){
 				page--;
 				ready = false;
 				hot();

@@ -66,9 +66,9 @@ public class MenuCreatorCar : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
+		money.Text ="S"+global::GameManager.me.money;
 		if(!ready)
 		{
-			money.Text ="S"+global::GameManager.me.money;
 			name.Text =""+ global::GameManager.me.car[page].name;
 			// The label uses the same page*100000 price that the buy branch subtracts, not
 			// car[page].cost.

@@ -117,12 +117,12 @@ public class MenuLevel : MonoBehaviour {
 		if(gesture.pickObject != null && ready)
 		{
 			Debug.Log("Gesture"+gesture.pickObject);
-			if (gesture.pickObject.name == "droite")
+			if (gesture.pickObject.name == "droite" && page != pagecount)
 			{
 				page++;
 				ready = false;
 				hot();
-			} else if  (gesture.pickObject.name == "gauche"){
+			} else if  (gesture.pickObject.name == "gauche" && page != 0){
 				page--;
 				ready = false;
 				hot();

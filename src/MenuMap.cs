@@ -114,7 +114,7 @@ public class MenuMap : MonoBehaviour
 				{
 					page++;
 					ready=false;
-					hot ();
+					hot_cam(10);
 				}
 			}
 			
@@ -125,7 +125,7 @@ public class MenuMap : MonoBehaviour
 				{
 					page--;
 					ready=false;
-					hot ();
+					hot_cam_gauche(10);
 				}
 			}
 		}

@@ -20,9 +20,9 @@ public class Piege : MonoBehaviour {
 	{
 		while(true)
 		{
-			// Recomputed once a second from the same start, so the step depends on the frame time
-			// of that moment.
-			pos = Vector3.Lerp(startpos,gopos, Time.deltaTime*60);
+			// Once a second a step from where it stands; its size depends on the frame time of that
+			// moment.
+			pos = Vector3.Lerp(transform.position,gopos, Time.deltaTime*60);
 			yield return new WaitForSeconds( 1);
 		}
 	}

@@ -40,12 +40,12 @@ public class groupselect : MonoBehaviour
 		buy = GameObject.Find("buy").GetComponent<EasyFontTextMesh>();
 		bt_gauche = GameObject.Find(gameObject.name +"/gauche");
 		bt_droite = GameObject.Find(gameObject.name +"/droite");
-		// Every car of the chosen group is written to each of image0..image3 in turn, so each slot
-		// ends up with the last matching car's texture.
+		// The chosen group's cars go to image0..image3 in turn: slot x takes the group's x-th car.
 		for (int x = 0; x < 4; x++)
-		{	for (var c=0;c<global::GameManager.me.car.Count;c++)
+		{	int n = 0;
+			for (var c=0;c<global::GameManager.me.car.Count;c++)
 			{
-				if (global::GameManager.me.car[c].group == group)
+				if (global::GameManager.me.car[c].group == group && n++ == x)
 				{
 				image=GameObject.Find("image"+x);
 				image.renderer.sharedMaterial.mainTexture=  global::GameManager.me.car[c].texture;     
@@ -81,11 +81,11 @@ public class groupselect : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		// Labels refresh only while a page turn is running, i.e. between a swipe or tap and
+		// Car labels refresh only while a page turn is running, i.e. between a swipe or tap and
 		// readybis.
+		money.Text =""+global::GameManager.me.money+"$";
 		if(!ready)
 		{
-			money.Text =""+global::GameManager.me.money+"$";
 			name.Text ="" + global::GameManager.me.car[page].name;
 			speed.Text="Speed :"+global::GameManager.me.car[page].speed+"";
 			cost.Text ="Cost :"+ global::GameManager.me.car[page].cost;
@@ -292,7 +292,7 @@ public class groupselect : MonoBehaviour
 					if(this.GameManager.multi){
 						return;
 					}
-				this.GameManager.inlevel=int.Parse(gesture.pickObject.name);
+				this.GameManager.inlevel=page+1;
 				Application.LoadLevel("parking2");
 				}
 

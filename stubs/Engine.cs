@@ -226,8 +226,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method, whatever its access, passing the value only where it takes one; an
-		/// exception is printed and ends that call.
+		/// Calls the method, whatever its access, passing the value only where it takes one, or the
+		/// arguments given as an array as they are; an exception is printed and ends that call.
 		/// </summary>
 		internal static object Call(object target, string name, object value)
 		{
@@ -243,11 +243,16 @@ namespace UnityEngine
 			}
 			try
 			{
-				return method.Invoke(target, method.GetParameters().Length == 0 ? null : new object[] { value });
+				return method.Invoke(target, value as object[] ?? (method.GetParameters().Length == 0 ? null : new object[] { value }));
 			}
 			catch (TargetInvocationException e)
 			{
 				Report(e.InnerException);
+				return null;
+			}
+			catch (TargetParameterCountException e)
+			{
+				Report(e);
 				return null;
 			}
 		}

@@ -264,14 +264,14 @@ namespace UnityEngine
 
 		public void StartCoroutine(System.Collections.IEnumerator routine) { Engine.StartRoutine(this, routine, null); }
 
-		public void StartCoroutine(string methodName) { StartCoroutine(methodName, null); }
+		public void StartCoroutine(string methodName) { Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName, null), methodName); }
 
 		/// <summary>
-		/// Finds the coroutine by name, passing the value only where the method takes one.
+		/// Finds the coroutine by name; as in the engine, a value needs a method that takes one.
 		/// </summary>
 		public void StartCoroutine(string methodName, object value)
 		{
-			Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName, value), methodName);
+			Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName, new object[] { value }), methodName);
 		}
 
 		public void StopCoroutine(string methodName)

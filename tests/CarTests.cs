@@ -83,7 +83,7 @@ public class CarTests
 	}
 
 	[Fact]
-	public void TheRightArrowSlidesTheCameraTenUnits()
+	public void TheRightArrowAndALeftSwipeSlideTheCameraTenUnits()
 	{
 		Open("Selection_Map", 0.5f);
 		MenuMap map = Play.Find<MenuMap>("Main Camera");
@@ -92,6 +92,10 @@ public class CarTests
 		Assert.Equal(10f, map.transform.position.x);
 		Assert.Equal(1, map.page);
 		Assert.True(map.bt_gauche.activeSelf);
+		EasyTouch.Swipe(SwipeDirection.Left);
+		Engine.Run(1.1f);
+		Assert.Equal(20f, map.transform.position.x);
+		Assert.Equal(2, map.page);
 	}
 
 	[Fact]
@@ -101,6 +105,7 @@ public class CarTests
 		game.money = 5000;
 		Assert.NotNull(GameObject.Find("1/Stars"));
 		Assert.Null(GameObject.Find("2/Stars"));
+		Play.Tap("gauche");
 		Play.Tap("droite");
 		Engine.Run(0.3f);
 		Play.Tap("buy");
@@ -124,6 +129,17 @@ public class CarTests
 		Assert.Equal(3, game.inlevel);
 		Assert.Equal("parking2", Application.loadedLevelName);
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void StartOnTheLevelScreenLoadsTheLevelOfThePage()
+	{
+		GameManager game = Open("level", 1.1f);
+		EasyTouch.Swipe(SwipeDirection.Left);
+		Engine.Run(0.3f);
+		Play.Tap("Start");
+		Assert.Equal(2, game.inlevel);
+		Assert.Equal("parking2", Application.loadedLevelName);
 	}
 
 	[Theory]

@@ -58,6 +58,7 @@ public class CupTests
 		Engine.Run(0.3f);
 		Assert.Equal(0, menu.page);
 		EasyTouch.Swipe(SwipeDirection.Right);
+		Play.Tap("gauche");
 		Assert.Equal(0, menu.page);
 	}
 
