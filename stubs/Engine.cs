@@ -226,10 +226,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method, whatever its access, passing the value only where it takes one, or the
-		/// arguments given as an array as they are; an exception is printed and ends that call.
+		/// Calls the method, whatever its access, passing the value only where it takes one, unless
+		/// the value is required; an exception is printed and ends that call.
 		/// </summary>
-		internal static object Call(object target, string name, object value)
+		internal static object Call(object target, string name, object value, bool valueRequired = false)
 		{
 			string key = target.GetType().FullName + "." + name;
 			if (!methods.ContainsKey(key))
@@ -243,7 +243,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				return method.Invoke(target, value as object[] ?? (method.GetParameters().Length == 0 ? null : new object[] { value }));
+				return method.Invoke(target, method.GetParameters().Length == 0 && !valueRequired ? null : new object[] { value });
 			}
 			catch (TargetInvocationException e)
 			{

@@ -271,7 +271,7 @@ namespace UnityEngine
 		/// </summary>
 		public void StartCoroutine(string methodName, object value)
 		{
-			Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName, new object[] { value }), methodName);
+			Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName, value, true), methodName);
 		}
 
 		public void StopCoroutine(string methodName)
