@@ -27,8 +27,8 @@ public class MenuCreatorCar : MonoBehaviour
 	void Start ()
 	{
 		
-		GameManager = global::GameManager.me;
-		pagecount = global::GameManager.me.car.Count - 1; 
+		GameManager = GameManager.me;
+		pagecount = GameManager.me.car.Count - 1; 
 		bt_start = GameObject.Find("Start");
 		BuyAll = GameObject.Find("BuyAll");
 		money = GameObject.Find("money").GetComponent<EasyFontTextMesh>();
@@ -38,7 +38,7 @@ public class MenuCreatorCar : MonoBehaviour
 		image = GameObject.Find("image");
 		// Shows the first car on the "aile" renderer; material creates a per-instance copy instead
 		// of changing the shared one.
-		aile.renderer.material.mainTexture= global::GameManager.me.car[page].texture;
+		aile.renderer.material.mainTexture= GameManager.me.car[page].texture;
 		
 		bt_gauche = GameObject.Find(gameObject.name +"/gauche");
 		bt_droite = GameObject.Find(gameObject.name +"/droite");
@@ -46,8 +46,8 @@ public class MenuCreatorCar : MonoBehaviour
 		bt_gauche.SetActive(false);
 		StartCoroutine(wait());
 		StartCoroutine(wait2());
-		name.Text =""+ global::GameManager.me.car[page].name;
-		cost.Text ="Cost  "+ global::GameManager.me.car[page].cost;
+		name.Text =""+ GameManager.me.car[page].name;
+		cost.Text ="Cost  "+ GameManager.me.car[page].cost;
 		
 	}
 	
@@ -66,14 +66,14 @@ public class MenuCreatorCar : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		money.Text ="S"+global::GameManager.me.money;
+		money.Text ="S"+GameManager.me.money;
 		if(!ready)
 		{
-			name.Text =""+ global::GameManager.me.car[page].name;
+			name.Text =""+ GameManager.me.car[page].name;
 			// The label uses the same page*100000 price that the buy branch subtracts, not
 			// car[page].cost.
 			cost.Text ="Cost: "+ page*100000;
-			aile.renderer.material.mainTexture= global::GameManager.me.car[page].texture;
+			aile.renderer.material.mainTexture= GameManager.me.car[page].texture;
 		}
 
 		if(page == 0)
@@ -96,7 +96,7 @@ public class MenuCreatorCar : MonoBehaviour
 		}
 		
 		// Owned cars show Start; unowned ones show price, buy and BuyAll.
-		if(global::GameManager.me.car[page].igot)
+		if(GameManager.me.car[page].igot)
 		{
 			bt_start.SetActive(true);
 			cost.gameObject.SetActive(false);
@@ -117,7 +117,7 @@ public class MenuCreatorCar : MonoBehaviour
 		
 		// Keeps buy visible only if it is already shown and the player can pay, e.g. page 2 needs
 		// at least 200000.
-		if(page*100000<= global::GameManager.me.money && buy.gameObject.activeSelf)
+		if(page*100000<= GameManager.me.money && buy.gameObject.activeSelf)
 		{
 			buy.SetActive(true);
 		}
@@ -250,9 +250,9 @@ public class MenuCreatorCar : MonoBehaviour
 				}
 				// No money check here; the buy button is only shown when affordable, per
 				// LateUpdate.
-				global::GameManager.me.car[page].igot=true;
+				GameManager.me.car[page].igot=true;
 				
-				global::GameManager.me.money -=  page*100000;
+				GameManager.me.money -=  page*100000;
 				
 			}
 			
@@ -261,7 +261,7 @@ public class MenuCreatorCar : MonoBehaviour
 				if(son!=null){
 					son.Play();
 				}
-				global::GameManager.me.incar = page;
+				GameManager.me.incar = page;
 				Application.LoadLevel("Selection_Map");
 				
 				

@@ -27,9 +27,9 @@ public class groupselect : MonoBehaviour
 	void Start ()
 	{
 		
-		GameManager = global::GameManager.me;
+		GameManager = GameManager.me;
 		// Last valid page index, so a list of 5 cars gives pagecount 4; an empty list gives -1.
-		pagecount = global::GameManager.me.car.Count - 1; 
+		pagecount = GameManager.me.car.Count - 1; 
 		bt_start = GameObject.Find("Start");
 		BuyAll = GameObject.Find("BuyAll");
 		money = GameObject.Find("money").GetComponent<EasyFontTextMesh>();
@@ -43,12 +43,12 @@ public class groupselect : MonoBehaviour
 		// The chosen group's cars go to image0..image3 in turn: slot x takes the group's x-th car.
 		for (int x = 0; x < 4; x++)
 		{	int n = 0;
-			for (var c=0;c<global::GameManager.me.car.Count;c++)
+			for (var c=0;c<GameManager.me.car.Count;c++)
 			{
-				if (global::GameManager.me.car[c].group == group && n++ == x)
+				if (GameManager.me.car[c].group == group && n++ == x)
 				{
 				image=GameObject.Find("image"+x);
-				image.renderer.sharedMaterial.mainTexture=  global::GameManager.me.car[c].texture;     
+				image.renderer.sharedMaterial.mainTexture=  GameManager.me.car[c].texture;     
 					}
 			}
 
@@ -83,13 +83,13 @@ public class groupselect : MonoBehaviour
 	{
 		// Car labels refresh only while a page turn is running, i.e. between a swipe or tap and
 		// readybis.
-		money.Text =""+global::GameManager.me.money+"$";
+		money.Text =""+GameManager.me.money+"$";
 		if(!ready)
 		{
-			name.Text ="" + global::GameManager.me.car[page].name;
-			speed.Text="Speed :"+global::GameManager.me.car[page].speed+"";
-			cost.Text ="Cost :"+ global::GameManager.me.car[page].cost;
-			image.renderer.sharedMaterial.mainTexture=  global::GameManager.me.car[page].texture;
+			name.Text ="" + GameManager.me.car[page].name;
+			speed.Text="Speed :"+GameManager.me.car[page].speed+"";
+			cost.Text ="Cost :"+ GameManager.me.car[page].cost;
+			image.renderer.sharedMaterial.mainTexture=  GameManager.me.car[page].texture;
 		}
 
 		if(page == 0)
@@ -244,7 +244,7 @@ public class groupselect : MonoBehaviour
 				Debug.Log("J'achete Tous ce qui bouge");
 				for(int i=0;i<GameManager.me.car.Count;i++)
 				{
-					global::GameManager.me.car[i].igot = true;
+					GameManager.me.car[i].igot = true;
 				}
 				
 			}
@@ -256,11 +256,11 @@ public class groupselect : MonoBehaviour
 				// igotlvl[page] elsewhere.
 				if(Application.loadedLevelName == "CarSelect")
 				{
-				global::GameManager.me.car[page].igot = true;
-					global::GameManager.me.money -=  global::GameManager.me.car[page].cost;
+				GameManager.me.car[page].igot = true;
+					GameManager.me.money -=  GameManager.me.car[page].cost;
 				}else{
 				
-					global::GameManager.me.money -=  this.GameManager.igotlvl[page];
+					GameManager.me.money -=  this.GameManager.igotlvl[page];
 
 	
 				}
@@ -272,11 +272,11 @@ public class groupselect : MonoBehaviour
 			
 				if(Application.loadedLevelName == "CarSelect")
 				{
-					global::GameManager.me.incar = page;
+					GameManager.me.incar = page;
 
 					// In a multiplayer game only the server chooses the level; others go straight
 					// to "level".
-					if( global::GameManager.me.iamserver && global::GameManager.me.multi)
+					if( GameManager.me.iamserver && GameManager.me.multi)
 					{
 						Application.LoadLevel("LevelSelect");
 
