@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Holoville.HOTween;
 
 /// <summary>
 /// Level map that slides its own transform (the camera) 10 units per page across three grids of 10
@@ -176,33 +177,33 @@ public class MenuMap : MonoBehaviour
 	void hot()
 	{
 		GameObject gm = GameObject.Find("select_menu");
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms();
+		TweenParms tweenParms = new TweenParms();
 		tweenParms.Prop("rotation", new Vector3(0, 360, 0),true );
-		tweenParms.Ease(Holoville.HOTween.EaseType.EaseOutQuart);
-		tweenParms.OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback (readybis)) ;
+		tweenParms.Ease(EaseType.EaseOutQuart);
+		tweenParms.OnComplete(readybis);
 		
-		Holoville.HOTween.HOTween.To(gm.transform, 1.5f, tweenParms );
+		HOTween.To(gm.transform, 1.5f, tweenParms );
 	}
 	void hot_cam(float plus)
 	{
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms();
+		TweenParms tweenParms = new TweenParms();
 		// Target x is taken from the current position, so a move still in progress shifts the end
 		// point.
 		tweenParms.Prop("position", new Vector3(this.transform.position.x + plus, 0, -10), false );
-		tweenParms.Ease(Holoville.HOTween.EaseType.EaseInOutBounce);
-		tweenParms.OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback (readybis)) ;
+		tweenParms.Ease(EaseType.EaseInOutBounce);
+		tweenParms.OnComplete(readybis);
 		
-		Holoville.HOTween.HOTween.To(this.transform, 1, tweenParms );
+		HOTween.To(this.transform, 1, tweenParms );
 	}
 	void hot_cam_gauche(float plus)
 	{
 		Debug.Log("read");
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms();
+		TweenParms tweenParms = new TweenParms();
 		tweenParms.Prop("position", new Vector3(this.transform.position.x - plus, 0, -10), false );
-		tweenParms.Ease(Holoville.HOTween.EaseType.EaseInOutBounce);
-		tweenParms.OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback (readybis)) ;
+		tweenParms.Ease(EaseType.EaseInOutBounce);
+		tweenParms.OnComplete(readybis);
 		
-		Holoville.HOTween.HOTween.To(this.transform, 1, tweenParms );
+		HOTween.To(this.transform, 1, tweenParms );
 	}
 	void readybis()
 	{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Holoville.HOTween;
 
 /// <summary>
 /// Car pager that also builds a level button grid; page indexes GameManager.me.car, from 0 to
@@ -325,12 +326,12 @@ public class groupselect : MonoBehaviour
 	void hot()
 	{
 		GameObject gm = GameObject.Find("select_menu");
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms();
+		TweenParms tweenParms = new TweenParms();
 		tweenParms.Prop("rotation", new Vector3(0, 360, 0),true );
-		tweenParms.Ease(Holoville.HOTween.EaseType.EaseOutQuart);
-		tweenParms.OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback (readybis)) ;
+		tweenParms.Ease(EaseType.EaseOutQuart);
+		tweenParms.OnComplete(readybis);
 		
-		Holoville.HOTween.HOTween.To(gm.transform, 0.25f, tweenParms );
+		HOTween.To(gm.transform, 0.25f, tweenParms );
 	}
 	
 	void readybis()
