@@ -176,13 +176,13 @@ public class MenuMap : MonoBehaviour
 
 	void hot()
 	{
-		GameObject gm = GameObject.Find("select_menu");
+		GameObject roue = GameObject.Find("select_menu");
 		TweenParms tweenParms = new TweenParms();
 		tweenParms.Prop("rotation", new Vector3(0, 360, 0),true );
 		tweenParms.Ease(EaseType.EaseOutQuart);
 		tweenParms.OnComplete(readybis);
 		
-		HOTween.To(gm.transform, 1.5f, tweenParms );
+		HOTween.To(roue.transform, 1.5f, tweenParms );
 	}
 	void hot_cam(float plus)
 	{

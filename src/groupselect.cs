@@ -325,13 +325,13 @@ public class groupselect : MonoBehaviour
 	/// </summary>
 	void hot()
 	{
-		GameObject gm = GameObject.Find("select_menu");
+		GameObject roue = GameObject.Find("select_menu");
 		TweenParms tweenParms = new TweenParms();
 		tweenParms.Prop("rotation", new Vector3(0, 360, 0),true );
 		tweenParms.Ease(EaseType.EaseOutQuart);
 		tweenParms.OnComplete(readybis);
 		
-		HOTween.To(gm.transform, 0.25f, tweenParms );
+		HOTween.To(roue.transform, 0.25f, tweenParms );
 	}
 	
 	void readybis()
