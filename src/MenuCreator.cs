@@ -241,8 +241,7 @@ public class MenuCreator : MonoBehaviour {
 				// own.
 				if(GameManager.me.coupe==0)
 				{
-					int choice = Random.Range(0,GameManager.me.car.Count);
-					GameManager.me.teamB = choice;
+					GameManager.me.teamB = Random.Range(0,GameManager.me.car.Count);
 				}
 				Application.LoadLevel("Loading");
 			} else if (gesture.pickObject.name == "image2")
@@ -251,8 +250,7 @@ public class MenuCreator : MonoBehaviour {
 				GameManager.me.playerselect = i2;
 				if(GameManager.me.coupe==0)
 				{
-					int choice2 = Random.Range(0,GameManager.me.car.Count);
-					GameManager.me.teamB = choice2;
+					GameManager.me.teamB = Random.Range(0,GameManager.me.car.Count);
 				}
 				Application.LoadLevel("Loading");
 			} else if (gesture.pickObject.name == "image3")
@@ -261,8 +259,7 @@ public class MenuCreator : MonoBehaviour {
 				GameManager.me.playerselect = i3;
 				if(GameManager.me.coupe==0)
 				{
-					int choice3 = Random.Range(0,GameManager.me.car.Count);
-					GameManager.me.teamB = choice3;
+					GameManager.me.teamB = Random.Range(0,GameManager.me.car.Count);
 				}
 				Application.LoadLevel("Loading");
 			} else if (gesture.pickObject.name == "image4")
@@ -271,8 +268,7 @@ public class MenuCreator : MonoBehaviour {
 				GameManager.me.playerselect = i4;
 				if(GameManager.me.coupe==0)
 				{
-					int choice4 = Random.Range(0,GameManager.me.car.Count);
-					GameManager.me.teamB = choice4;
+					GameManager.me.teamB = Random.Range(0,GameManager.me.car.Count);
 				}
 				Application.LoadLevel("Loading");
 			} else if (gesture.pickObject.name == "Start")
