@@ -21,13 +21,9 @@ public class ambiance : MonoBehaviour {
 		lvl = Random.Range(0,collight.Length);
 		}
 
-		Color colo = collight[lvl];
-		Color colo2 = colfog[lvl];
-		Color colo3 = colambiance[lvl];
-
-		light.color = colo;
-		RenderSettings.fogColor=colo2;
-		RenderSettings.ambientLight=colo3;
+		light.color = collight[lvl];
+		RenderSettings.fogColor=colfog[lvl];
+		RenderSettings.ambientLight=colambiance[lvl];
 	}
 	
 	// Update is called once per frame
