@@ -151,8 +151,8 @@ public class MenuCreator : MonoBehaviour {
 
 			// Find by path relies on the new container's name being the level number, set just
 			// above.
-			GameObject btl = GameObject.Find(lvl.ToString()+"/Locked");
-			GameObject bts = GameObject.Find(lvl.ToString()+"/Stars");
+			GameObject btl = GameObject.Find(lvl+"/Locked");
+			GameObject bts = GameObject.Find(lvl+"/Stars");
 
 			btl.gameObject.SetActive(false);
 			LvlTxt.gameObject.SetActive(true);

@@ -154,8 +154,8 @@ public class MenuCreatorCar : MonoBehaviour
 
 
 			
-			GameObject locked= GameObject.Find(nom.ToString()+"/Locked");
-			GameObject stars= GameObject.Find(nom.ToString()+"/Stars");
+			GameObject locked= GameObject.Find(nom+"/Locked");
+			GameObject stars= GameObject.Find(nom+"/Stars");
 			locked.gameObject.SetActive(false);
 			text_level.gameObject.SetActive(true);
 			

@@ -71,8 +71,8 @@ public class MenuLevel : MonoBehaviour {
 			}
 
 
-			GameObject btl = GameObject.Find(lvl.ToString()+"/Locked");
-			GameObject bts = GameObject.Find(lvl.ToString()+"/Stars");
+			GameObject btl = GameObject.Find(lvl+"/Locked");
+			GameObject bts = GameObject.Find(lvl+"/Stars");
 
 			btl.gameObject.SetActive(false);
 			LvlTxt.gameObject.SetActive(true);

@@ -145,8 +145,8 @@ public class groupselect : MonoBehaviour
 
 			// Children are found by the new object's name, so a scene object already named the
 			// same number can be picked up instead.
-			GameObject locked= GameObject.Find(nom.ToString()+"/Locked");
-			GameObject stars= GameObject.Find(nom.ToString()+"/Stars");
+			GameObject locked= GameObject.Find(nom+"/Locked");
+			GameObject stars= GameObject.Find(nom+"/Stars");
 			locked.gameObject.SetActive(false);
 			text_level.gameObject.SetActive(true);
 	
