@@ -140,8 +140,8 @@ public class MenuCreatorCar : MonoBehaviour
 			
 			GameObject obj = Instantiate(Resources.Load("BtContainer"), new Vector3(posx,posy,0), Quaternion.identity) as GameObject;
 
-			float lol = i+1+page;
-			string nom = lol.ToString();
+			float number = i+1+page;
+			string nom = number.ToString();
 			obj.name= nom;
 			TextMesh[] childTexts = obj.GetComponentsInChildren<TextMesh>();
 
@@ -159,7 +159,7 @@ public class MenuCreatorCar : MonoBehaviour
 			locked.gameObject.SetActive(false);
 			text_level.gameObject.SetActive(true);
 			
-			if(this.GameManager.levelStars[int.Parse(lol.ToString())-1 ] > 0){
+			if(this.GameManager.levelStars[int.Parse(number.ToString())-1 ] > 0){
 				
 			}
 			else {
@@ -173,7 +173,7 @@ public class MenuCreatorCar : MonoBehaviour
 			
 			
 			
-			text_level.text = lol.ToString();
+			text_level.text = number.ToString();
 			
 		}
 		

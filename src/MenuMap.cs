@@ -91,8 +91,8 @@ public class MenuMap : MonoBehaviour
 			
 			GameObject obj = Instantiate(bouton, new Vector3(posx,posy,0), Quaternion.identity) as GameObject;
 			
-			float lol = i+1+page;
-			string nom = lol.ToString();
+			float number = i+1+page;
+			string nom = number.ToString();
 			obj.name= nom;
 			// Parents under Map so hiding Map at load time hides every button.
 			obj.transform.parent=Map.transform;

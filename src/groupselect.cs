@@ -131,8 +131,8 @@ public class groupselect : MonoBehaviour
 			GameObject obj = Instantiate(Resources.Load("BtContainer"), new Vector3(posx,posy,0), Quaternion.identity) as GameObject;
 
 			// Level number shown on the button: first grid 1-10, second (page 10) 11-20.
-			float lol = i+1+page;
-			string nom = lol.ToString();
+			float number = i+1+page;
+			string nom = number.ToString();
 			obj.name= nom;
 			TextMesh[] childTexts = obj.GetComponentsInChildren<TextMesh>();
 
@@ -153,7 +153,7 @@ public class groupselect : MonoBehaviour
 									// levelStars is indexed from zero, so level 1 reads
 									// levelStars[0]; stars are hidden when that count is zero or
 									// negative.
-									if(this.GameManager.levelStars[int.Parse(lol.ToString())-1 ] > 0){
+									if(this.GameManager.levelStars[int.Parse(number.ToString())-1 ] > 0){
 
 									}
 									else {
@@ -168,7 +168,7 @@ public class groupselect : MonoBehaviour
 			
 			
 			
-			text_level.text = lol.ToString();
+			text_level.text = number.ToString();
 			
 		}
 		
